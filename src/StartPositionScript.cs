@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StartPositionScript : MonoBehaviour
+{
+	private void Awake()
+	{
+        TrackManager.Instance.AddStartPosition(this);
+	}
+}
