@@ -10,6 +10,6 @@ public class LocaLabel : MonoBehaviour
     void Start()
     {
         text = GetComponent<Text>();
-        text.text = Localization.getText(textKey);
+        text.text = LocalizationManager.GetText((LocalizationManager.TextItems)System.Enum.Parse(typeof(LocalizationManager.TextItems), textKey));
     }
 }

@@ -149,7 +149,7 @@ public class MenuManager : MonoBehaviour
         SwitchState(MenuState.Stats);
     }
 
-    public void OnWinItem(Sprite itemSprite, string winText)
+    public void OnWinItem(Sprite itemSprite, string winText = "")
     {
         OnBack();
 

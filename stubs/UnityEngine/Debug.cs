@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine's Debug: messages go to the host's log.
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message) { Engine.Log("[log] " + message); }
+		public static void LogWarning(object message) { Engine.Log("[warning] " + message); }
+		public static void LogError(object message) { Engine.Log("[error] " + message); }
+	}
+}
