@@ -47,7 +47,8 @@ public static class Host
 
 	public static string Run(string line)
 	{
-		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		// A quoted word may hold spaces: click "Main Camera/Child".
+		string[] words = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 		if (words.Length == 0 || words[0].StartsWith("#"))
 			return string.Empty;
 		string arg = words.Length > 1 ? words[1] : null;

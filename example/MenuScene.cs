@@ -228,6 +228,7 @@ public static class MenuScene
 
 		GameObject carContainer = global::Build.Go("CarContainer", panel.transform);
 		shop.CarContainer = carContainer.AddComponent<CarContainerScript>();
+		global::Build.Set(shop.CarContainer, "_dontSetOnStart", true);
 		shop.CarContainer.CarPrefs = new GameObject[6];
 		for (int i = 0; i < 6; i++)
 			shop.CarContainer.CarPrefs[i] = global::Build.Prefab(Assets.Car("Car" + i, i));

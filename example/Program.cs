@@ -1,4 +1,5 @@
-// Starts the host at scene "Menu" and carries out the commands typed on standard input, or read from a file.
+// Starts the promo server as the HTTP proxy and the host at scene "Menu", and carries out the commands typed on standard
+// input, or read from a file.
 using System;
 using System.IO;
 using UnityEngine;
@@ -10,6 +11,7 @@ public static class Program
 		string prefs = "player.prefs.json", script = null;
 		var language = SystemLanguage.English;
 		bool offline = false;
+		PromoServer promo = PromoServer.Start();
 		for (int i = 0; i < args.Length; i++)
 		{
 			switch (args[i])
@@ -17,6 +19,7 @@ public static class Program
 				case "--language": language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[++i], true); break;
 				case "--offline": offline = true; break;
 				case "--prefs": prefs = args[++i]; break;
+				case "--promo-store": promo.StoreUrl = args[++i]; break;
 				default: script = args[i]; break;
 			}
 		}

@@ -7,6 +7,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+internal static class NoOutsideRequests
+{
+	// Until a test starts the promo server, downloads go to a closed loopback port and fail at once.
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Init() { System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:1"); }
+}
+
 public abstract class GameTest
 {
 	protected readonly List<string> Log = new List<string>();

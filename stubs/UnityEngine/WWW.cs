@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's WWW: a real HTTP GET (the proxy setting http_proxy applies); a coroutine that yields it
-// waits until it is done. The texture (none after an error) takes its size from the PNG header it got.
+// waits until it is done, the frames standing still meanwhile. The texture (none after an error) takes its size from the PNG header it got.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -8,18 +8,18 @@ namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		private readonly Task<byte[]> _request;
 
 		public WWW(string url)
 		{
 			this.url = url;
-			_request = Client.GetByteArrayAsync(url);
+			_request = new HttpClient { Timeout = TimeSpan.FromSeconds(10) }.GetByteArrayAsync(url);
 		}
 
 		public string url { get; private set; }
 		public bool isDone { get { return _request.IsCompleted; } }
-		public override bool keepWaiting { get { return !isDone; } }
+		// The frame loop stands still while a yielded request finishes, so downloads take no game time.
+		public override bool keepWaiting { get { return !_request.ContinueWith(t => { }).Wait(TimeSpan.FromSeconds(10)); } }
 		public byte[] bytes { get { return isDone && error == null ? _request.Result : new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 
