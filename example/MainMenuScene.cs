@@ -23,7 +23,7 @@ public static class MainMenuScene
 		menu.VkButton = global::Build.Button("VkButton", main.transform, menu.OnVkButton).gameObject;
 
 		menu.TrackSelectionPanel = TrackSelection(canvas, menu);
-		menu.SettingsPanel = Settings(canvas, menu);
+		menu.SettingsPanel = MenuScene.Settings(canvas, menu.BackButton);
 		menu.LoadingPanel = global::Build.Ui("LoadingPanel", canvas, false);
 		global::Build.Label("Text", menu.LoadingPanel.transform).gameObject.AddComponent<TextLocalization>().TextItem = LocalizationManager.TextItems.Loading;
 		menu.VkPanel = VkPanel(canvas, main);
@@ -61,20 +61,6 @@ public static class MainMenuScene
 		global::Build.Button("Close", panels.ControlsPanel.transform, panels.CloseControlsPanel);
 
 		panels.VkPanel = VkPanel(panel.transform, panels.LevelsPanel);
-		return panel;
-	}
-
-	private static GameObject Settings(Transform canvas, MainMenu menu)
-	{
-		GameObject panel = global::Build.Ui("SettingsPanel", canvas, false);
-		SettingsPanel settings = panel.AddComponent<SettingsPanel>();
-		settings.SoundButtonSprites = new[] { global::Build.Sprite("sound_on"), global::Build.Sprite("sound_off") };
-		settings.MusicButtonSprites = new[] { global::Build.Sprite("music_on"), global::Build.Sprite("music_off") };
-		settings.SoundButton = global::Build.Button("SoundButton", panel.transform);
-		settings.MusicButton = global::Build.Button("MusicButton", panel.transform);
-		settings.SoundSlider = global::Build.Ui("SoundSlider", panel.transform).AddComponent<Slider>();
-		settings.MusicSlider = global::Build.Ui("MusicSlider", panel.transform).AddComponent<Slider>();
-		global::Build.Button("Back", panel.transform, menu.BackButton);
 		return panel;
 	}
 

@@ -54,7 +54,8 @@ public static class MenuScene
 		menu.PlayerNameInputField = global::Build.Ui("NameInput", login.transform).AddComponent<InputField>();
 
 		menu.StatsPanel = Stats(canvas, menu);
-		menu.SettingsPanel = Settings(canvas, menu);
+		menu.SettingsPanel = Settings(canvas, menu.OnBack);
+		Controls(menu.SettingsPanel.transform);
 		menu.CasesPanel = CasesPanel(canvas, menu);
 		menu.OpenCasePanel = OpenCase(canvas);
 		menu.LevelsPanel = Levels(canvas, menu);
@@ -107,7 +108,7 @@ public static class MenuScene
 		return slider;
 	}
 
-	private static GameObject Settings(Transform canvas, MenuManager menu)
+	public static GameObject Settings(Transform canvas, UnityEngine.Events.UnityAction back)
 	{
 		GameObject panel = global::Build.Ui("SettingsPanel", canvas, false);
 		SettingsPanel settings = panel.AddComponent<SettingsPanel>();
@@ -117,8 +118,7 @@ public static class MenuScene
 		settings.MusicButton = global::Build.Button("MusicButton", panel.transform);
 		settings.SoundSlider = global::Build.Ui("SoundSlider", panel.transform).AddComponent<Slider>();
 		settings.MusicSlider = global::Build.Ui("MusicSlider", panel.transform).AddComponent<Slider>();
-		Controls(panel.transform);
-		global::Build.Button("Back", panel.transform, menu.OnBack);
+		global::Build.Button("Back", panel.transform, back);
 		return panel;
 	}
 

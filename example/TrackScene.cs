@@ -3,7 +3,6 @@
 // track scenes wire them.
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 
 public static class TrackScene
@@ -80,7 +79,7 @@ public static class TrackScene
 			{
 				Vector3 a = Offset(corners, i, side), b = Offset(corners, i + 1, side);
 				Vector3 normal = Left(b - a) * side;
-				Vector3 size = Abs((b - a).normalized) * (b - a).magnitude + Abs(normal) * WallThickness + new Vector3(0f, 4f, 0f);
+				Vector3 size = Abs(b - a) + Abs(normal) * WallThickness + new Vector3(0f, 4f, 0f);
 				Box(side > 0f ? "Left" : "Right", borders, (a + b) / 2f + normal * (WallThickness / 2f), new Vector3(0f, 1f, 0f), size, 10)
 					.AddComponent<MeshRenderer>().material = borderMaterial;
 			}
@@ -97,6 +96,7 @@ public static class TrackScene
 				edges.Add(edge.normalized);
 			}
 		}
+		// Each waypoint is turned along the road as driven from the one before it.
 		Transform waypoints = global::Build.Go("Waypoints", root.transform).transform;
 		for (int i = 0; i < points.Count; i++)
 			Waypoint("Waypoint " + i, waypoints, points[i], points[i] - points[(i + points.Count - 1) % points.Count], edges[i]);
@@ -123,6 +123,8 @@ public static class TrackScene
 		GameObject ufo = global::Build.Go("Ufo", root.transform);
 		ufo.transform.position = corners[0] + forward * 5f + Vector3.up * 4f;
 		ufo.transform.rotation = Quaternion.LookRotation(forward);
+		// An editor tool, disabled: its Update would fly it along the borders. Its waypoint prefab is inactive, so laid copies
+		// wait inactive until renamed (in the editor no Awake runs on them).
 		UfoScript ufoScript = ufo.AddComponent<UfoScript>();
 		ufoScript.enabled = false;
 		ufoScript.WaypointsRoot = global::Build.Go("UfoWaypoints", root.transform).transform;

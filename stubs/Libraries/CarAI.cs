@@ -11,7 +11,6 @@ namespace UnityStandardAssets.Vehicles.Car
 		private Rigidbody _rigid;
 
 		public float MaxSpeed { get; set; }
-		public float CurrentSpeed { get; private set; }
 
 		private void Awake()
 		{
@@ -22,9 +21,9 @@ namespace UnityStandardAssets.Vehicles.Car
 		public void Move(float steering, float accel)
 		{
 			Vector3 velocity = _rigid.velocity;
-			CurrentSpeed = Mathf.MoveTowards(new Vector3(velocity.x, 0f, velocity.z).magnitude * 3.6f, MaxSpeed * accel, Acceleration * Time.fixedDeltaTime);
+			float speed = Mathf.MoveTowards(new Vector3(velocity.x, 0f, velocity.z).magnitude * 3.6f, MaxSpeed * accel, Acceleration * Time.fixedDeltaTime);
 			transform.rotation = Quaternion.Euler(0f, transform.eulerAngles.y + steering * TurnSpeed * Time.fixedDeltaTime, 0f);
-			_rigid.velocity = transform.forward * (CurrentSpeed / 3.6f) + Vector3.up * velocity.y;
+			_rigid.velocity = transform.forward * (speed / 3.6f) + Vector3.up * velocity.y;
 		}
 	}
 

@@ -6,7 +6,7 @@ public class RCCCarControllerV2 : MonoBehaviour
 {
 	private const float Acceleration = 40f;
 	private const float Braking = 120f;
-	private const float SteerSpeed = 90f;
+	private const float SteerSpeed = 120f;
 
 	public float maxspeed = 120f;
 	public float speed;
@@ -37,15 +37,16 @@ public class RCCCarControllerV2 : MonoBehaviour
 
 public class RCCCarCamera : MonoBehaviour
 {
+	private const float Distance = 6f;
+	private const float Height = 2.5f;
+
 	public Transform playerCar;
-	public float distance = 6f;
-	public float height = 2.5f;
 
 	private void Update()
 	{
 		if (!playerCar)
 			return;
-		transform.position = playerCar.position - playerCar.forward * distance + Vector3.up * height;
+		transform.position = playerCar.position - playerCar.forward * Distance + Vector3.up * Height;
 		transform.LookAt(playerCar);
 	}
 }

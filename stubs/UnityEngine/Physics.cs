@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public float mass = 1f;
 	}
 
@@ -19,7 +18,7 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 		public bool isTrigger;
 
-		public Bounds bounds { get { return new Bounds(transform.position + center, size); } }
+		internal Bounds Box { get { return new Bounds(transform.position + center, size); } }
 	}
 
 	public class Collision
@@ -40,7 +39,7 @@ namespace UnityEngine
 	{
 		private const float Skin = 1e-4f;
 
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		private static readonly Vector3 Gravity = new Vector3(0f, -9.81f, 0f);
 
 		private static readonly HashSet<(Collider, Collider)> _touching = new HashSet<(Collider, Collider)>();
 
@@ -49,7 +48,7 @@ namespace UnityEngine
 			hitInfo = default(RaycastHit);
 			Vector3 dir = direction.normalized;
 			foreach (Collider c in Engine.FindAll<Collider>())
-				if ((layerMask & (1 << c.gameObject.layer)) != 0 && Cast(c.bounds, origin, dir, out float distance, out Vector3 normal)
+				if ((layerMask & (1 << c.gameObject.layer)) != 0 && Cast(c.Box, origin, dir, out float distance, out Vector3 normal)
 					&& distance <= maxDistance && (hitInfo.collider == null || distance < hitInfo.distance))
 					hitInfo = new RaycastHit { point = origin + dir * distance, normal = normal, distance = distance, collider = c };
 			return hitInfo.collider != null;
@@ -61,7 +60,7 @@ namespace UnityEngine
 			Vector3 dir = direction.normalized;
 			foreach (Collider c in Engine.FindAll<Collider>())
 			{
-				Bounds grown = new Bounds(c.bounds.center, c.bounds.size + Vector3.one * (radius * 2f));
+				Bounds grown = new Bounds(c.Box.center, c.Box.size + Vector3.one * (radius * 2f));
 				if (Overlap(grown, new Bounds(origin, Vector3.zero)))
 					hits.Add(new RaycastHit { point = origin, normal = -dir, collider = c });
 				else if (Cast(grown, origin, dir, out float distance, out Vector3 normal))
@@ -73,12 +72,12 @@ namespace UnityEngine
 		internal static void Simulate(float dt)
 		{
 			Collider[] colliders = Engine.FindAll<Collider>();
+			_touching.RemoveWhere(pair => pair.Item1._destroyed || pair.Item2._destroyed);
 			foreach (Rigidbody body in Engine.FindAll<Rigidbody>())
 			{
-				if (body.isKinematic || body._destroyed)
+				if (body.isKinematic)
 					continue;
-				if (body.useGravity)
-					body.velocity += gravity * dt;
+				body.velocity += Gravity * dt;
 				Collider own = body.GetComponent<Collider>();
 				var blocked = new List<Collider>();
 				for (int axis = 0; axis < 3; axis++)
@@ -86,14 +85,14 @@ namespace UnityEngine
 					float step = Get(body.velocity, axis) * dt;
 					if (step == 0f)
 						continue;
-					Bounds before = own == null ? default(Bounds) : own.bounds;
+					Bounds before = own == null ? default(Bounds) : own.Box;
 					Move(body.transform, axis, step);
 					foreach (Collider other in colliders)
 					{
 						if (own == null || other == own || other.isTrigger || other.GetComponent<Rigidbody>() != null
-							|| !Overlap(own.bounds, other.bounds) || Overlap(before, other.bounds))
+							|| !Overlap(own.Box, other.Box) || Overlap(before, other.Box))
 							continue;
-						Move(body.transform, axis, step > 0f ? Get(other.bounds.min, axis) - Get(own.bounds.max, axis) : Get(other.bounds.max, axis) - Get(own.bounds.min, axis));
+						Move(body.transform, axis, step > 0f ? Get(other.Box.min, axis) - Get(own.Box.max, axis) : Get(other.Box.max, axis) - Get(own.Box.min, axis));
 						body.velocity = Set(body.velocity, axis, 0f);
 						blocked.Add(other);
 					}
@@ -109,7 +108,7 @@ namespace UnityEngine
 			{
 				if (other == own || other._destroyed)
 					continue;
-				if (!blocked.Contains(other) && !Overlap(own.bounds, other.bounds))
+				if (!blocked.Contains(other) && !Overlap(own.Box, other.Box))
 				{
 					_touching.Remove((own, other));
 					continue;
