@@ -111,6 +111,23 @@ public class ServicesTests : GameTest, IDisposable
 		Assert.True(Logged("[analytics] Laps count Count=2"));
 		Assert.True(Logged("[analytics] Session time Time=0"));
 	}
+
+	[Fact]
+	public void AfterARaceTheInterstitialShowsWithoutTheVideoAndAGoodRaceShowsThePromoOnce()
+	{
+		string[] toResult = { "click Canvas/EndPanel/NewCasePanel/Take", "click Canvas/EndPanel/LevelPanel/Next", "wait 3" };
+		Run("scene Track1", "call GameMenu GameMenu.OnEnd 150 1", "wait 3.1", "click Canvas/VideoAdPanel/Close");
+		Assert.True(Logged("[ad] interstitial shown"));
+		Run(toResult);
+		Assert.False(Active("PromoManager/PromoPanel"));
+		Run("click Canvas/EndPanel/ResultPanel/Restart", "call GameMenu GameMenu.OnEnd 150 1", "wait 3.1");
+		Log.Clear();
+		Run("click Canvas/VideoAdPanel/Watch");
+		Run(toResult);
+		Assert.False(Logged("[ad] interstitial shown"));
+		Assert.True(Active("PromoManager/PromoPanel"));
+		Assert.True(PromoManager.PromoShown);
+	}
 }
 
 public class OfflineServicesTests : GameTest
