@@ -105,7 +105,10 @@ public static class Host
 			default:
 				throw new ArgumentException("unknown command " + words[0]);
 		}
+		int serial = Engine.SceneSerial;
 		Engine.Frame();
+		if (Engine.SceneSerial != serial)
+			Engine.Frame();
 		return string.Empty;
 	}
 
