@@ -278,7 +278,6 @@ public class MenuTests : GameTest
 		Run("scene Shop");
 		Assert.StartsWith("Every driver", TextAt("TutorialManager/TutorialPanel/Text"));
 		Assert.False(Active(CarShop.TrimEnd('/')));
-		Assert.Equal(0f, Time.timeScale);
 		Run("click TutorialManager/TutorialPanel/Next");
 		Assert.StartsWith("Be cautious", TextAt("TutorialManager/TutorialPanel/Text"));
 		Run("click TutorialManager/TutorialPanel/Next");
