@@ -31,8 +31,6 @@ public class SpoilersPanelScript : MonoBehaviour
 
 		CheckAvailable();
 		CameraScript.Instance.ToSpoilerPosition(true);
-
-        CheckNew();
 	}
 
 	private void OnDisable()

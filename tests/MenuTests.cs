@@ -201,7 +201,10 @@ public class MenuTests : GameTest
 		Assert.Equal(start, camera.position);
 		Assert.True(Active("Canvas/ShopPanel/CarContainer/Car0(Clone)/Spoilers(Clone)/Spoiler2"));
 		Assert.False(Active("Canvas/ShopPanel/CarContainer/Car0(Clone)/Spoilers(Clone)/Spoiler3"));
-		Run("click " + Tuning + "Main/Back");
+		PlayerProfiler.NewSpoilerId = 2;
+		Run("click " + Tuning + "Main/Spoilers");
+		Assert.True(Active(Tuning + "Spoilers/New"));
+		Run("click " + Tuning + "Spoilers/Back", "click " + Tuning + "Main/Back");
 		Assert.Equal("MainPanel", Panels());
 	}
 

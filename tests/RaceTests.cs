@@ -177,6 +177,7 @@ public class RaceTests : GameTest
 		Run("wait 1.5", "click " + Hud + "Pause");
 		Assert.True(Active("Canvas/PausePanel"));
 		Assert.False(Active("Canvas/GamePanel"));
+		Assert.True(Logged("[ad] interstitial shown") && Logged("[analytics] Pause"));
 		Assert.Equal("1/1", TextAt("Canvas/PausePanel/Lap"));
 		Assert.Equal("1/5", TextAt("Canvas/PausePanel/Position"));
 		Vector3 at = Car().position;
