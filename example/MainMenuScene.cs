@@ -25,8 +25,8 @@ public static class MainMenuScene
 		menu.TrackSelectionPanel = TrackSelection(canvas, menu);
 		menu.SettingsPanel = MenuScene.Settings(canvas, menu.BackButton);
 		menu.LoadingPanel = global::Build.Ui("LoadingPanel", canvas, false);
-		global::Build.Label("Text", menu.LoadingPanel.transform).gameObject.AddComponent<TextLocalization>().TextItem = LocalizationManager.TextItems.Loading;
-		menu.VkPanel = VkPanel(canvas, main);
+		global::Build.Localized("Text", menu.LoadingPanel.transform, LocalizationManager.TextItems.Loading);
+		menu.VkPanel = MenuScene.VkPanel(canvas, main);
 
 		PromoManagerScript promo = global::Build.Go("PromoList").AddComponent<PromoManagerScript>();
 		promo.PromoPanel = global::Build.Ui("PromoPanel", promo.transform, false);
@@ -60,17 +60,7 @@ public static class MainMenuScene
 		MenuScene.Controls(panels.ControlsPanel.transform);
 		global::Build.Button("Close", panels.ControlsPanel.transform, panels.CloseControlsPanel);
 
-		panels.VkPanel = VkPanel(panel.transform, panels.LevelsPanel);
-		return panel;
-	}
-
-	private static GameObject VkPanel(Transform parent, GameObject panelToActivate)
-	{
-		GameObject panel = global::Build.Ui("VkPanel", parent, false);
-		VkPanelScript vk = panel.AddComponent<VkPanelScript>();
-		vk.PanelToActivate = panelToActivate;
-		global::Build.Button("Accept", panel.transform, vk.OnVkClick);
-		global::Build.Button("Close", panel.transform, vk.OnCloseClick);
+		panels.VkPanel = MenuScene.VkPanel(panel.transform, panels.LevelsPanel);
 		return panel;
 	}
 }

@@ -28,7 +28,7 @@ public static class MenuScene
 
 		Transform canvas = global::Build.Ui("Canvas", null, true, 1280f, 720f).transform;
 		MenuManager menu = global::Build.Go("MenuManager").AddComponent<MenuManager>();
-		RewardedAdPanelScript videoPanel = VideoPanel(canvas);
+		RewardedAdPanelScript videoPanel = VideoPanel<RewardedAdPanelScript>(canvas);
 		menu.VideoAdPanel = videoPanel;
 
 		GameObject main = global::Build.Ui("MainPanel", canvas);
@@ -45,12 +45,12 @@ public static class MenuScene
 		LogoLocalizationScript logo = global::Build.Picture("Logo", main.transform).gameObject.AddComponent<LogoLocalizationScript>();
 		logo.LogoEn = global::Build.Sprite("logo_en");
 		logo.LogoRu = global::Build.Sprite("logo_ru");
-		global::Build.Label("PlayLabel", main.transform).gameObject.AddComponent<TextLocalization>().TextItem = LocalizationManager.TextItems.Start;
+		global::Build.Localized("PlayLabel", main.transform, LocalizationManager.TextItems.Start);
 		global::Build.Label("ShopLabel", main.transform).gameObject.AddComponent<LocaLabel>().textKey = "TuningTitle";
 
 		GameObject login = global::Build.Ui("LoginPanel", canvas, false);
 		menu.LoginPanel = login;
-		global::Build.Label("Title", login.transform).gameObject.AddComponent<TextLocalization>().TextItem = LocalizationManager.TextItems.EnterName;
+		global::Build.Localized("Title", login.transform, LocalizationManager.TextItems.EnterName);
 		menu.PlayerNameInputField = global::Build.Ui("NameInput", login.transform).AddComponent<InputField>();
 
 		menu.StatsPanel = Stats(canvas, menu);
@@ -61,26 +61,31 @@ public static class MenuScene
 		menu.LevelsPanel = Levels(canvas, menu);
 		menu.ShopPanel = Shop(canvas, menu, videoPanel);
 
-		GameObject vk = global::Build.Ui("VkPanel", canvas, false);
-		menu.VkPanel = vk;
-		VkPanelScript vkScript = vk.AddComponent<VkPanelScript>();
-		vkScript.PanelToActivate = main;
-		global::Build.Button("Accept", vk.transform, vkScript.OnVkClick);
-		global::Build.Button("Close", vk.transform, vkScript.OnCloseClick);
+		menu.VkPanel = VkPanel(canvas, main);
 		videoPanel.transform.SetSiblingIndex(canvas.childCount - 1);
 	}
 
-	public static RewardedAdPanelScript VideoPanel(Transform canvas)
+	public static T VideoPanel<T>(Transform canvas) where T : RewardedAdPanelScript
 	{
 		GameObject panel = global::Build.Ui("VideoAdPanel", canvas, false);
-		RewardedAdPanelScript script = panel.AddComponent<RewardedAdPanelScript>();
+		T script = panel.AddComponent<T>();
 		script.PanelTitle = global::Build.Label("Title", panel.transform);
 		script.PanelText = global::Build.Label("Text", panel.transform);
 		script.NoInternetPanel = global::Build.Ui("NoInternet", panel.transform, false);
-		global::Build.Label("Text", script.NoInternetPanel.transform).gameObject.AddComponent<TextLocalization>().TextItem = LocalizationManager.TextItems.InternetRequire;
+		global::Build.Localized("Text", script.NoInternetPanel.transform, LocalizationManager.TextItems.InternetRequire);
 		global::Build.Button("Watch", panel.transform, script.OnAdClick);
 		global::Build.Button("Close", panel.transform, script.ClosePanel);
 		return script;
+	}
+
+	public static GameObject VkPanel(Transform parent, GameObject panelToActivate)
+	{
+		GameObject panel = global::Build.Ui("VkPanel", parent, false);
+		VkPanelScript vk = panel.AddComponent<VkPanelScript>();
+		vk.PanelToActivate = panelToActivate;
+		global::Build.Button("Accept", panel.transform, vk.OnVkClick);
+		global::Build.Button("Close", panel.transform, vk.OnCloseClick);
+		return panel;
 	}
 
 	private static GameObject Stats(Transform canvas, MenuManager menu)
@@ -162,7 +167,7 @@ public static class MenuScene
 		cases.WinItemText = global::Build.Label("Text", cases.WinPanel.transform);
 		global::Build.Button("Take", cases.WinPanel.transform, cases.DisableWinPanel);
 		cases.NoCasesPanel = global::Build.Ui("NoCasesPanel", panel.transform, false);
-		global::Build.Label("Title", cases.NoCasesPanel.transform).gameObject.AddComponent<TextLocalization>().TextItem = LocalizationManager.TextItems.NoCasesTitle;
+		global::Build.Localized("Title", cases.NoCasesPanel.transform, LocalizationManager.TextItems.NoCasesTitle);
 		global::Build.Button("Ok", cases.NoCasesPanel.transform, () => cases.ShowNoCasesPanel(false));
 		return panel;
 	}
@@ -247,14 +252,14 @@ public static class MenuScene
 		global::Build.Button("AddPoints", shop.ShopPanel.transform, shop.AddPoints);
 		global::Build.Button("Back", shop.ShopPanel.transform, menu.OnBack);
 		cars.CaseNoticePanel = global::Build.Ui("CaseNoticePanel", shop.ShopPanel.transform, false);
-		global::Build.Label("Text", cars.CaseNoticePanel.transform).gameObject.AddComponent<TextLocalization>().TextItem = LocalizationManager.TextItems.CaseNoticeText;
+		global::Build.Localized("Text", cars.CaseNoticePanel.transform, LocalizationManager.TextItems.CaseNoticeText);
 		global::Build.Button("Close", cars.CaseNoticePanel.transform, () => cars.ShowCaseNoticePanel(false));
 
 		shop.TuningPanel = Tuning(shop.ShopMidPanel.transform);
 
 		shop.NoCarPanel = global::Build.Ui("NoCarPanel", panel.transform, false);
 		TapToDisable tap = shop.NoCarPanel.AddComponent<TapToDisable>();
-		global::Build.Label("Text", shop.NoCarPanel.transform).gameObject.AddComponent<TextLocalization>().TextItem = LocalizationManager.TextItems.NoCarText;
+		global::Build.Localized("Text", shop.NoCarPanel.transform, LocalizationManager.TextItems.NoCarText);
 		global::Build.Button("Tap", shop.NoCarPanel.transform, tap.OnClick);
 		return panel;
 	}

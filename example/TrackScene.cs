@@ -261,13 +261,16 @@ public static class TrackScene
 		menu.loadingPanel = Titled("LoadingPanel", canvas, LocalizationManager.TextItems.Loading, false);
 
 		menu.EndPanel = End(canvas, menu);
-		menu.VideoAdPanel = VideoPanel(canvas);
+		DoubleRewardPanelScript doublePanel = MenuScene.VideoPanel<DoubleRewardPanelScript>(canvas);
+		doublePanel.PointsText = global::Build.Label("Points", doublePanel.transform);
+		doublePanel.DoublePointsText = global::Build.Label("DoublePoints", doublePanel.transform);
+		menu.VideoAdPanel = doublePanel;
 	}
 
 	private static GameObject Titled(string name, Transform parent, LocalizationManager.TextItems title, bool active)
 	{
 		GameObject go = global::Build.Ui(name, parent, active);
-		global::Build.Label("Title", go.transform).gameObject.AddComponent<TextLocalization>().TextItem = title;
+		global::Build.Localized("Title", go.transform, title);
 		return go;
 	}
 
@@ -343,20 +346,5 @@ public static class TrackScene
 		global::Build.Set(end, "_levelPanel", level);
 		global::Build.Set(end, "_resultPanel", result);
 		return end;
-	}
-
-	// The double-points offer: a rewarded video panel as MenuScene.VideoPanel builds one, with the two point texts.
-	private static RewardedAdPanelScript VideoPanel(Transform canvas)
-	{
-		GameObject go = global::Build.Ui("VideoAdPanel", canvas, false);
-		DoubleRewardPanelScript panel = go.AddComponent<DoubleRewardPanelScript>();
-		panel.PanelTitle = global::Build.Label("Title", go.transform);
-		panel.PanelText = global::Build.Label("Text", go.transform);
-		panel.PointsText = global::Build.Label("Points", go.transform);
-		panel.DoublePointsText = global::Build.Label("DoublePoints", go.transform);
-		panel.NoInternetPanel = Titled("NoInternet", go.transform, LocalizationManager.TextItems.InternetRequire, false);
-		global::Build.Button("Watch", go.transform, panel.OnAdClick);
-		global::Build.Button("Close", go.transform, panel.ClosePanel);
-		return panel;
 	}
 }

@@ -44,8 +44,6 @@ namespace UnityEngine
 			Engine.Log("[sound] " + (clip == null ? "(no clip)" : clip.name) + " on " + name + ", volume " + volume.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
 		}
 
-		public void Stop() { _playing = false; }
-
 		public void Pause()
 		{
 			if (!_playing || _paused)

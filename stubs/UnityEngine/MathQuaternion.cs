@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public struct Quaternion
     {
-        private const float Deg2Rad = (float)(Math.PI / 180.0);
-        private const float Rad2Deg = (float)(180.0 / Math.PI);
 
         public float x;
         public float y;
@@ -59,7 +57,7 @@ namespace UnityEngine
                     ey = (float)Math.Atan2(-m20, m00);
                     ez = 0f;
                 }
-                return new Vector3(WrapDegrees(ex * Rad2Deg), WrapDegrees(ey * Rad2Deg), WrapDegrees(ez * Rad2Deg));
+                return new Vector3(WrapDegrees(ex * Mathf.Rad2Deg), WrapDegrees(ey * Mathf.Rad2Deg), WrapDegrees(ez * Mathf.Rad2Deg));
             }
             set
             {
@@ -69,9 +67,9 @@ namespace UnityEngine
 
         public static Quaternion Euler(float x, float y, float z)
         {
-            float hx = x * Deg2Rad * 0.5f;
-            float hy = y * Deg2Rad * 0.5f;
-            float hz = z * Deg2Rad * 0.5f;
+            float hx = x * Mathf.Deg2Rad * 0.5f;
+            float hy = y * Mathf.Deg2Rad * 0.5f;
+            float hz = z * Mathf.Deg2Rad * 0.5f;
             Quaternion qx = new Quaternion((float)Math.Sin(hx), 0f, 0f, (float)Math.Cos(hx));
             Quaternion qy = new Quaternion(0f, (float)Math.Sin(hy), 0f, (float)Math.Cos(hy));
             Quaternion qz = new Quaternion(0f, 0f, (float)Math.Sin(hz), (float)Math.Cos(hz));
@@ -87,7 +85,7 @@ namespace UnityEngine
             {
                 return identity;
             }
-            float half = angle * Deg2Rad * 0.5f;
+            float half = angle * Mathf.Deg2Rad * 0.5f;
             float s = (float)Math.Sin(half);
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
         }
@@ -146,7 +144,7 @@ namespace UnityEngine
         public static float Angle(Quaternion a, Quaternion b)
         {
             float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return dot > 0.999999f ? 0f : (float)Math.Acos(dot) * 2f * Rad2Deg;
+            return dot > 0.999999f ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
         }
 
         public static Quaternion Inverse(Quaternion q)

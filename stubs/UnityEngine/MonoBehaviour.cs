@@ -19,8 +19,6 @@ namespace UnityEngine
 		public void StopAllCoroutines() { _coroutines.Clear(); }
 
 		public void Invoke(string methodName, float time) { Engine.Invokes.Add(new Engine.PendingInvoke(this, methodName, Time.time + time)); }
-
-		public void CancelInvoke() { Engine.Invokes.RemoveAll(i => i.Target == this); }
 	}
 
 	public sealed class Coroutine

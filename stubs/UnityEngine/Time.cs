@@ -5,14 +5,12 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
 		public static float fixedDeltaTime = Engine.FrameTime;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 
 		internal static void Advance(float frame)
 		{
-			unscaledDeltaTime = frame;
 			unscaledTime += frame;
 			deltaTime = frame * timeScale;
 			time += deltaTime;

@@ -71,8 +71,6 @@ namespace UnityEngine
 			_parent._children.Insert(Mathf.Clamp(index, 0, _parent._children.Count), this);
 		}
 
-		public int GetSiblingIndex() { return _parent == null ? 0 : _parent._children.IndexOf(this); }
-
 		public void LookAt(Transform target) { LookAt(target.position); }
 
 		public void LookAt(Vector3 worldPosition)
