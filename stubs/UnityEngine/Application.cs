@@ -5,12 +5,12 @@ namespace UnityEngine
 {
 	public enum SystemLanguage
 	{
-		English, Russian, Unknown
+		English, Russian
 	}
 
 	public enum NetworkReachability
 	{
-		NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork
+		NotReachable, ReachableViaLocalAreaNetwork
 	}
 
 	public static class Application
@@ -46,13 +46,12 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 	}
 
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
 		public static void LoadScene(int sceneBuildIndex) { Engine.RequestScene(sceneBuildIndex); }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveScene, buildIndex = Engine.ActiveSceneIndex }; }
+		public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveScene }; }
 	}
 }

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
 	{
 		internal readonly List<Delegate> _listeners = new List<Delegate>();
 
-		public void RemoveAllListeners() { _listeners.Clear(); }
-
 		internal UnityEventBase CloneWith(Func<Delegate, Delegate> remap)
 		{
 			var copy = (UnityEventBase)Activator.CreateInstance(GetType());
@@ -26,7 +24,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { _listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
 
 		public void Invoke()
 		{
@@ -38,7 +35,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
 
 		public void Invoke(T0 arg0)
 		{

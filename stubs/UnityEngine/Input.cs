@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None, Escape, A
+		Escape, A
 	}
 
 	public static class Input

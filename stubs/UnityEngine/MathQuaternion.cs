@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's Quaternion: plain math, only the members the game's scripts call.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -171,9 +170,6 @@ namespace UnityEngine
             Vector3 t = 2f * Vector3.Cross(axis, v);
             return v + q.w * t + Vector3.Cross(axis, t);
         }
-
-        public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
 
         private static Quaternion Normalize(Quaternion q)
         {

@@ -73,11 +73,8 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { Until = Time.time + seconds; }
 	}
 
-	public abstract class CustomYieldInstruction : IEnumerator
+	public abstract class CustomYieldInstruction
 	{
 		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
 	}
 }

@@ -21,11 +21,7 @@ namespace UnityEngine
 		internal Bounds Box { get { return new Bounds(transform.position + center, size); } }
 	}
 
-	public class Collision
-	{
-		public Collider collider { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-	}
+	public class Collision { }
 
 	public struct RaycastHit
 	{
@@ -119,9 +115,9 @@ namespace UnityEngine
 					Engine.SendMessage(go, "OnTriggerEnter", other);
 				else
 				{
-					Engine.SendMessage(go, "OnCollisionEnter", new Collision { collider = other });
+					Engine.SendMessage(go, "OnCollisionEnter", new Collision());
 					if (other.GetComponent<Rigidbody>() == null)
-						Engine.SendMessage(other.gameObject, "OnCollisionEnter", new Collision { collider = own });
+						Engine.SendMessage(other.gameObject, "OnCollisionEnter", new Collision());
 				}
 			}
 		}

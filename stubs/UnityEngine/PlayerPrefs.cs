@@ -31,7 +31,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { _values[key] = "i:" + value.ToString(CultureInfo.InvariantCulture); }
 		public static void SetFloat(string key, float value) { _values[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { _values[key] = "s:" + value; }
-		public static void DeleteAll() { _values.Clear(); }
 
 		public static void Save()
 		{

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public enum TextureFormat
 	{
-		RGBA32, ARGB32, RGB24
+		RGBA32
 	}
 
 	public class Camera : Behaviour
@@ -69,12 +69,11 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, name = texture.name };
+			return new Sprite { rect = rect, name = texture.name };
 		}
 	}
 
@@ -85,8 +84,6 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string LastTrigger { get; private set; }
-
-		public void SetTrigger(string name) { LastTrigger = name; }
+		public void SetTrigger(string name) { }
 	}
 }
