@@ -132,9 +132,21 @@ public static class Host
 			Text label = trns.GetComponent<Text>();
 			if (label != null && label.enabled)
 				line.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+			if (label != null && label.enabled && !label.color.Equals(Color.white))
+				line.Append(" color ").Append(label.color);
 			Image image = trns.GetComponent<Image>();
 			if (image != null && image.sprite != null && image.sprite.name != "button")
 				line.Append(" [").Append(image.sprite.name).Append(']');
+			if (image != null && image.fillAmount < 1f)
+				line.Append(" fill ").Append(image.fillAmount.ToString("0.000", CultureInfo.InvariantCulture));
+			if (image != null && image.color.a < 1f)
+				line.Append(" alpha ").Append(image.color.a.ToString("0.000", CultureInfo.InvariantCulture));
+			foreach (Material material in trns.GetComponent<MeshRenderer>()?.materials ?? new Material[0])
+				foreach (var color in material.Colors)
+					line.Append(' ').Append(material.name).Append('.').Append(color.Key).Append(' ').Append(color.Value);
+			ParticleSystem particles = trns.GetComponent<ParticleSystem>();
+			if (particles != null)
+				line.Append(" start color ").Append(particles.startColor);
 			Selectable selectable = trns.GetComponent<Selectable>();
 			if (selectable != null && !selectable.interactable)
 				line.Append(" (not interactable)");
@@ -201,6 +213,11 @@ public static class Host
 			return Find(value);
 		if (type.IsEnum)
 			return Enum.Parse(type, value);
+		if (type == typeof(Vector3))
+		{
+			float[] v = value.Split(',').Select(Number).ToArray();
+			return new Vector3(v[0], v[1], v[2]);
+		}
 		return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 

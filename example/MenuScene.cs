@@ -8,9 +8,7 @@ public static class MenuScene
 	public static void BuildShop()
 	{
 		Build();
-		GameObject canvas = Host.Find("Canvas");
-		canvas.transform.Find("MainPanel").gameObject.SetActive(false);
-		canvas.transform.Find("ShopPanel").gameObject.SetActive(true);
+		Host.Find("MenuManager").GetComponent<MenuManager>().Shop();
 	}
 
 	public static void Build()
@@ -254,6 +252,7 @@ public static class MenuScene
 		cars.CaseNoticePanel = global::Build.Ui("CaseNoticePanel", shop.ShopPanel.transform, false);
 		global::Build.Localized("Text", cars.CaseNoticePanel.transform, LocalizationManager.TextItems.CaseNoticeText);
 		global::Build.Button("Close", cars.CaseNoticePanel.transform, () => cars.ShowCaseNoticePanel(false));
+		global::Build.Button("Cases", cars.CaseNoticePanel.transform, () => menu.Cases(1));
 
 		shop.TuningPanel = Tuning(shop.ShopMidPanel.transform);
 

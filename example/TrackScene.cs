@@ -79,8 +79,8 @@ public static class TrackScene
 			{
 				Vector3 a = Offset(corners, i, side), b = Offset(corners, i + 1, side);
 				Vector3 normal = Left(b - a) * side;
-				Vector3 size = Abs(b - a) + Abs(normal) * WallThickness + new Vector3(0f, 4f, 0f);
-				Box(side > 0f ? "Left" : "Right", borders, (a + b) / 2f + normal * (WallThickness / 2f), new Vector3(0f, 1f, 0f), size, 10)
+				Vector3 size = Abs(b - a) + Abs(normal) * WallThickness + new Vector3(0f, 10f, 0f);
+				Box(side > 0f ? "Left" : "Right", borders, (a + b) / 2f + normal * (WallThickness / 2f), new Vector3(0f, 4f, 0f), size, 10)
 					.AddComponent<MeshRenderer>().material = borderMaterial;
 			}
 

@@ -68,8 +68,8 @@ public class EndPanel : MonoBehaviour,IShowPromo
                 _progressToAdd += (float)(scoreToRemove + expByLvl) / PlayerProfiler.GetExpByLvl(level);
                 break;
             }
-            level++;
             _progressToAdd += (float) expByLvl/PlayerProfiler.GetExpByLvl(level);
+            level++;
         }
         _scoreAnimTimer = ScoreAnimTime;
         _progressAnimTimer = ProgressAnimTime;

@@ -38,10 +38,12 @@ public class MainMenuTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void WithoutACarPlayOpensTheShop()
+	public void WithoutACarPlayOpensTheShopSceneAndEscapeStepsBackToTheMainPanel()
 	{
 		Run("scene MainMenu", "wait 0.1", "click Canvas/MainPanel/Play");
 		Assert.Equal("Shop", Engine.ActiveScene);
+		Run("key Escape");
+		Assert.True(Active("Canvas/MainPanel"));
 	}
 
 	[Fact]

@@ -143,6 +143,8 @@ public class MenuTests : GameTest
 		Assert.True(Logged("[sound] CarBought"));
 		Run("click " + CarShop + "Play");
 		Assert.Equal("LoginPanel", Panels());
+		Run("key Escape", "click Canvas/MainPanel/Shop", "click " + CarShop + "Prev", "click " + CarShop + "Buy", "click " + CarShop + "CaseNoticePanel/Cases");
+		Assert.True(Logged("[analytics] Cases panel opened Source type=Shop"));
 	}
 
 	[Fact]

@@ -41,6 +41,27 @@ public class RaceTests : GameTest
 		Assert.True(condition());
 	}
 
+	// Holds the arrow toward the car's next waypoint, never braking, until the race is finished.
+	private void SteerToTheFinish()
+	{
+		string held = null;
+		for (int i = 0; i < 6000 && !Logged("[analytics] Finish"); i++)
+		{
+			Vector3 to = Car().GetComponent<PlayerCar>().CurrentTarget.transform.position - Car().position;
+			float angle = (Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg - Yaw() + 540f) % 360f - 180f;
+			string arrow = angle > 3f ? Right : angle < -3f ? Left : null;
+			if (arrow != held)
+			{
+				if (held != null)
+					Run("up " + held);
+				if (arrow != null)
+					Run("down " + arrow);
+				held = arrow;
+			}
+			Run("wait 0.02");
+		}
+	}
+
 	private static Transform Car(int index = 0) { return Find("PlayerCar" + index + "(Clone)").transform; }
 
 	private static int Speed() { return int.Parse(TextAt(Hud + "Speed").Split(' ')[0]); }
@@ -209,10 +230,12 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void FinishOffersDoublePointsShowsTheEndPanelAndPaysTheProfile()
+	public void SteeringWellFinishesAheadOfTheAiAndTheEndPanelPaysTheProfile()
 	{
 		PlayFromMenu();
-		WaitUntil(() => Logged("[analytics] Finish"));
+		SteerToTheFinish();
+		int place = int.Parse(Log.First(l => l.StartsWith("[analytics] Finish")).Split('=')[1]);
+		Assert.InRange(place, 1, 4);
 		Vector3 at = Car().position;
 		Run("click " + Hud + "Respawn");
 		Assert.True(Vector3.Distance(at, Car().position) < 1f);
@@ -220,11 +243,12 @@ public class RaceTests : GameTest
 
 		Run("wait 3");
 		int points = int.Parse(TextAt("Canvas/VideoAdPanel/Points").Substring(1));
+		Assert.Equal(Find("Track/Waypoints").transform.childCount * (6 - place), points);
 		Assert.Equal("+" + points * 2, TextAt("Canvas/VideoAdPanel/DoublePoints"));
 		Run("click Canvas/VideoAdPanel/Watch");
 		Assert.False(Active("Canvas/VideoAdPanel"));
 		Assert.Equal("+" + points * 2, TextAt("Canvas/EndPanel/Gained"));
-		Assert.Equal("5/5", TextAt("Canvas/EndPanel/Position"));
+		Assert.Equal(place + "/5", TextAt("Canvas/EndPanel/Position"));
 		Assert.True(Active("Canvas/EndPanel/NewCasePanel"));
 		Assert.Equal(points * 2, PlayerProfiler.Score);
 		Assert.Equal(points * 2, PlayerProfiler.Exp);
@@ -234,6 +258,7 @@ public class RaceTests : GameTest
 		Run("click Canvas/EndPanel/NewCasePanel/Take", "wait 2");
 		Assert.True(Active("Canvas/EndPanel/LevelPanel"));
 		Assert.Equal(PlayerProfiler.CurrentLevelProgress, Find("Canvas/EndPanel/LevelProgress/Fill").GetComponent<UnityEngine.UI.Image>().fillAmount, 2);
+		Assert.True(Logged("[sound] LevelUp"));
 		Run("click Canvas/EndPanel/LevelPanel/Next", "wait 1.2");
 		Assert.InRange(int.Parse(TextAt("Canvas/EndPanel/Score")), 1, points * 2 - 1);
 		Run("wait 2");
@@ -283,7 +308,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void UfoLaysWaypointsEvery35UnitsAndTheWaypointMenusRenumberThem()
+	public void UfoLaysWaypointsEvery35UnitsAlongTheBordersAndTheWaypointMenusRenumberThem()
 	{
 		Race("Track1");
 		Vector3 start = Find("Track/Ufo").transform.position, forward = Find("Track/Ufo").transform.forward;
@@ -296,5 +321,11 @@ public class RaceTests : GameTest
 		Run("menu Track/UfoWaypoints/Waypoint(Clone) Reverse order", "menu Track/UfoWaypoints/Waypoint(Clone) Reset waypoints");
 		Assert.True(Vector3.Distance(start + forward * 70f, Find("Track/UfoWaypoints/Waypoint 0").transform.position) < 0.01f);
 		Assert.True(Vector3.Distance(start + forward * 35f, Find("Track/UfoWaypoints/Waypoint 1").transform.position) < 0.01f);
+
+		// Along the top straight, which runs -x: 30 units are carried over, so the next waypoints come after 5, 40 and 75.
+		Run("call Track/Ufo Transform.set_position 40,4,80", "call Track/Ufo Transform.set_eulerAngles 0,270,0", "call Track/Ufo UfoScript.Move");
+		Assert.Equal(5, root.childCount);
+		for (int i = 2; i < 5; i++)
+			Assert.True(Vector3.Distance(new Vector3(105f - 35f * i, 4f, 80f), root.GetChild(i).position) < 0.01f);
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the Appodeal ads SDK: interstitials load once initialized, and showing one is logged.
+// Stand-in for the Appodeal ads SDK: interstitials load once initialized while the network is reachable, and showing one
+// is logged.
 using UnityEngine;
 
 namespace AppodealAds.Unity.Api
@@ -12,7 +13,7 @@ namespace AppodealAds.Unity.Api
 			_adTypes |= adTypes;
 		}
 
-		public static bool isLoaded(int adTypes) { return (_adTypes & adTypes) != 0; }
+		public static bool isLoaded(int adTypes) { return (_adTypes & adTypes) != 0 && Application.internetReachability != NetworkReachability.NotReachable; }
 
 		public static void show(int adTypes) { Engine.Log("[ad] interstitial shown"); }
 	}

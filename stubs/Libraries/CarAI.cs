@@ -6,6 +6,7 @@ namespace UnityStandardAssets.Vehicles.Car
 	public class CarController : MonoBehaviour
 	{
 		private const float Acceleration = 40f;
+		private const float Braking = 120f;
 		private const float TurnSpeed = 120f;
 
 		private Rigidbody _rigid;
@@ -21,7 +22,8 @@ namespace UnityStandardAssets.Vehicles.Car
 		public void Move(float steering, float accel)
 		{
 			Vector3 velocity = _rigid.velocity;
-			float speed = Mathf.MoveTowards(new Vector3(velocity.x, 0f, velocity.z).magnitude * 3.6f, MaxSpeed * accel, Acceleration * Time.fixedDeltaTime);
+			float current = new Vector3(velocity.x, 0f, velocity.z).magnitude * 3.6f;
+			float speed = Mathf.MoveTowards(current, MaxSpeed * accel, (MaxSpeed * accel < current ? Braking : Acceleration) * Time.fixedDeltaTime);
 			transform.rotation = Quaternion.Euler(0f, transform.eulerAngles.y + steering * TurnSpeed * Time.fixedDeltaTime, 0f);
 			_rigid.velocity = transform.forward * (speed / 3.6f) + Vector3.up * velocity.y;
 		}
@@ -30,7 +32,8 @@ namespace UnityStandardAssets.Vehicles.Car
 	public class CarAIControl : MonoBehaviour
 	{
 		private const float SteerAngle = 30f;
-		private const float CautiousAngle = 90f;
+		// The speed falls with the angle of the turn toward the target, to a stop at this angle.
+		private const float CautiousAngle = 55f;
 
 		private CarController _car;
 		private Transform _target;
@@ -51,7 +54,7 @@ namespace UnityStandardAssets.Vehicles.Car
 			}
 			Vector3 to = _target.position - transform.position;
 			float angle = (Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg - transform.eulerAngles.y + 540f) % 360f - 180f;
-			_car.Move(Mathf.Clamp(angle / SteerAngle, -1f, 1f), 1f - 0.5f * Mathf.Clamp01(Mathf.Abs(angle) / CautiousAngle));
+			_car.Move(Mathf.Clamp(angle / SteerAngle, -1f, 1f), 1f - Mathf.Clamp01(Mathf.Abs(angle) / CautiousAngle));
 		}
 	}
 }

@@ -52,6 +52,8 @@ namespace UnityEngine
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
+		public IReadOnlyDictionary<string, Color> Colors { get { return _colors; } }
+
 		public void SetColor(string propertyName, Color value) { _colors[propertyName] = value; }
 
 		public Color GetColor(string propertyName) { return _colors.TryGetValue(propertyName, out Color c) ? c : Color.white; }
