@@ -1,4 +1,4 @@
-// Scene "MainMenu": the legacy main menu of job 16, with its track selection (levels grid, controls, VK offer), settings,
+// Scene "MainMenu": the legacy main menu, with its track selection (levels grid, controls, VK offer), settings,
 // loading panel, VK offer and the promo list banner (PromoManagerScript).
 using UnityEngine;
 using UnityEngine.UI;

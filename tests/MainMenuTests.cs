@@ -1,4 +1,4 @@
-// Job 16 (the legacy "MainMenu" scene), its promo list banner (job 14) and the VK offer (job 15).
+// The legacy "MainMenu" scene, its promo list banner and the VK offer.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,7 +12,7 @@ public class MainMenuTests : GameTest, IDisposable
 	public void Dispose() { _promo.Dispose(); }
 
 	[Fact]
-	public void Job16_LevelsGridLoadsOnlyUnlockedLevels()
+	public void LevelsGridLoadsOnlyUnlockedLevels()
 	{
 		PlayerProfiler.IsCarEquiped = true;
 		Run("scene MainMenu", "wait 0.1");
@@ -104,7 +104,7 @@ public class RussianMainMenuTests : GameTest
 	public RussianMainMenuTests() : base(SystemLanguage.Russian, false) { }
 
 	[Fact]
-	public void Job15_VkOfferAddsPointsThenTheButtonOpensTheCommunity()
+	public void VkOfferAddsPointsThenTheButtonOpensTheCommunity()
 	{
 		Run("click Canvas/MainPanel/VkButton");
 		Assert.True(Active("Canvas/VkPanel"));

@@ -1,4 +1,5 @@
-// The menu jobs (JOBS.md 1-10, 13, 26-28, 30, 31) driven through the example host's commands.
+// The menu's panels, shop, tuning, cases, track selection, tutorials, achievements, texts, FPS label and sounds, driven
+// through the example host's commands.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

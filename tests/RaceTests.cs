@@ -1,4 +1,4 @@
-// Jobs 17 to 25 and 32 (the race in scenes "Track1".."Track3"), driven through the host from the menu or a track scene.
+// The race in scenes "Track1".."Track3" and the UFO waypoint tool, driven through the host from the menu or a track scene.
 using System.Linq;
 using UnityEngine;
 using Xunit;

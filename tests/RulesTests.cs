@@ -1,4 +1,4 @@
-// Rules the menu and race jobs rest on (levels, ownership, start slots and waypoints, palette), and the data readers (job 33).
+// Rules the menu and the race rest on (levels, ownership, start slots and waypoints, palette), and the data readers.
 using System.IO;
 using System.Xml;
 using UnityEngine;

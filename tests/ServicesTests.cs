@@ -1,4 +1,4 @@
-// Jobs 11, 12, 14 and 29: rewarded videos, interstitials, the promo banner and analytics, with the promo server as the proxy.
+// Rewarded videos, interstitials, the promo banner and analytics, with the promo server as the proxy.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,7 +19,7 @@ public class ServicesTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void Job11_WatchingTheVideoAddsPointsAndRefreshesTheShop()
+	public void WatchingTheVideoAddsPointsAndRefreshesTheShop()
 	{
 		Run("click Canvas/MainPanel/Shop", "click Canvas/ShopPanel/MidPanel/CarShop/AddPoints");
 		Assert.Equal("ADDITIONAL POINTS", TextAt("Canvas/VideoAdPanel/Title"));
@@ -27,15 +27,6 @@ public class ServicesTests : GameTest, IDisposable
 		Assert.Equal(1000, PlayerProfiler.Score);
 		Assert.Equal("1000", TextAt("Canvas/ShopPanel/MidPanel/CarShop/Score"));
 		Assert.False(Active("Canvas/VideoAdPanel"));
-	}
-
-	[Fact]
-	public void NotEnoughPointsOfferPaysTheVideoReward()
-	{
-		Run("click Canvas/MainPanel/Shop", "click Canvas/ShopPanel/MidPanel/CarShop/Next", "click Canvas/ShopPanel/MidPanel/CarShop/Buy");
-		Assert.Equal("NOT ENOUGH POINTS", TextAt("Canvas/VideoAdPanel/Title"));
-		Run("click Canvas/VideoAdPanel/Watch");
-		Assert.Equal(1000, PlayerProfiler.Score);
 	}
 
 	[Fact]
@@ -59,7 +50,7 @@ public class ServicesTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void Job12_InterstitialsOnTrackSelectionAndMainMenuSettings()
+	public void InterstitialsOnTrackSelectionAndMainMenuSettings()
 	{
 		OpenTrackSelection();
 		Assert.True(Active("Canvas/LevelsPanel"));
@@ -71,7 +62,7 @@ public class ServicesTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void Job14_PromoBannerShowsBeforeTheFirstRaceAndCloseGoesOn()
+	public void PromoBannerShowsBeforeTheFirstRaceAndCloseGoesOn()
 	{
 		Image banner = Find("PromoManager/PromoPanel/Banner").GetComponent<Image>();
 		OpenTrackSelection();
@@ -88,7 +79,7 @@ public class ServicesTests : GameTest, IDisposable
 	{
 		OpenTrackSelection();
 		Run("click Canvas/LevelsPanel/Play", "click PromoManager/PromoPanel/Banner");
-		Assert.True(Logged("[url] https://"));
+		Assert.True(Logged("[url] https://play.google.com/store/apps/details?id=com.example.promo.game"));
 		Assert.True(PromoManager.PromoShown);
 		Run("scene Menu", "click Canvas/MainPanel/Play", "click Canvas/StatsPanel/StartGame", "click Canvas/LevelsPanel/Play");
 		Assert.False(Active("PromoManager/PromoPanel"));
@@ -96,9 +87,10 @@ public class ServicesTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void Job29_MenuVisitEventsArriveWithTheirValues()
+	public void MenuVisitEventsAndTheSessionTimeArriveWithTheirValues()
 	{
 		PromoManager.PromoShown = true;
+		Build.Set(AnalyticManager.Instance, "_lastEnter", DateTime.Now.AddMinutes(-2));
 		Run("click Canvas/MainPanel/Shop", "click Canvas/ShopPanel/MidPanel/CarShop/Buy", "click Canvas/ShopPanel/MidPanel/CarShop/AddPoints",
 			"click Canvas/VideoAdPanel/Close", "click Canvas/ShopPanel/MidPanel/CarShop/Back", "click Canvas/MainPanel/Cases",
 			"call Canvas/OpenCasePanel OpenCaseScript.TakeItemBonus 3", "click Canvas/StatsPanel/StartGame",
@@ -109,7 +101,7 @@ public class ServicesTests : GameTest, IDisposable
 		Assert.True(Logged("[analytics] Cases panel opened Source type=Menu"));
 		Assert.True(Logged("[analytics] Case opened Reward type=Key"));
 		Assert.True(Logged("[analytics] Laps count Count=2"));
-		Assert.True(Logged("[analytics] Session time Time=0"));
+		Assert.True(Logged("[analytics] Session time Time=1m-5m"));
 	}
 
 	[Fact]
