@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Vector2 and Vector3: plain math, only the members the game's scripts call.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -61,5 +62,8 @@ namespace UnityEngine
 
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+
+        public override string ToString() =>
+            string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
     }
 }
