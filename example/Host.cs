@@ -131,19 +131,26 @@ public static class Host
 			var line = new StringBuilder(path);
 			Text label = trns.GetComponent<Text>();
 			if (label != null && label.enabled)
+			{
 				line.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
-			if (label != null && label.enabled && !label.color.Equals(Color.white))
-				line.Append(" color ").Append(label.color);
+				if (!label.color.Equals(Color.white))
+					line.Append(" color ").Append(label.color);
+			}
 			Image image = trns.GetComponent<Image>();
-			if (image != null && image.sprite != null && image.sprite.name != "button")
-				line.Append(" [").Append(image.sprite.name).Append(']');
-			if (image != null && image.fillAmount < 1f)
-				line.Append(" fill ").Append(image.fillAmount.ToString("0.000", CultureInfo.InvariantCulture));
-			if (image != null && image.color.a < 1f)
-				line.Append(" alpha ").Append(image.color.a.ToString("0.000", CultureInfo.InvariantCulture));
-			foreach (Material material in trns.GetComponent<MeshRenderer>()?.materials ?? new Material[0])
-				foreach (var color in material.Colors)
-					line.Append(' ').Append(material.name).Append('.').Append(color.Key).Append(' ').Append(color.Value);
+			if (image != null)
+			{
+				if (image.sprite != null && image.sprite.name != "button")
+					line.Append(" [").Append(image.sprite.name).Append(']');
+				if (image.fillAmount < 1f)
+					line.Append(" fill ").Append(image.fillAmount.ToString("0.000", CultureInfo.InvariantCulture));
+				if (image.color.a < 1f)
+					line.Append(" alpha ").Append(image.color.a.ToString("0.000", CultureInfo.InvariantCulture));
+			}
+			MeshRenderer mesh = trns.GetComponent<MeshRenderer>();
+			if (mesh != null)
+				foreach (Material material in mesh.materials)
+					foreach (var color in material.Colors)
+						line.Append(' ').Append(material.name).Append('.').Append(color.Key).Append(' ').Append(color.Value);
 			ParticleSystem particles = trns.GetComponent<ParticleSystem>();
 			if (particles != null)
 				line.Append(" start color ").Append(particles.startColor);

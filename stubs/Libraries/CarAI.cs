@@ -22,8 +22,8 @@ namespace UnityStandardAssets.Vehicles.Car
 		public void Move(float steering, float accel)
 		{
 			Vector3 velocity = _rigid.velocity;
-			float current = new Vector3(velocity.x, 0f, velocity.z).magnitude * 3.6f;
-			float speed = Mathf.MoveTowards(current, MaxSpeed * accel, (MaxSpeed * accel < current ? Braking : Acceleration) * Time.fixedDeltaTime);
+			float current = new Vector3(velocity.x, 0f, velocity.z).magnitude * 3.6f, target = MaxSpeed * accel;
+			float speed = Mathf.MoveTowards(current, target, (target < current ? Braking : Acceleration) * Time.fixedDeltaTime);
 			transform.rotation = Quaternion.Euler(0f, transform.eulerAngles.y + steering * TurnSpeed * Time.fixedDeltaTime, 0f);
 			_rigid.velocity = transform.forward * (speed / 3.6f) + Vector3.up * velocity.y;
 		}
