@@ -37,7 +37,8 @@ public class AchievePanel : MonoBehaviour
 
 	public void SetAchieveState(int index, bool state)
 	{
-		_achieves[index].SetState(state);
+		if (index < _achieves.Count)
+			_achieves[index].SetState(state);
 	}
 
 	private void ClearItems()

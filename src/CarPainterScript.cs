@@ -69,6 +69,7 @@ public class CarPainterScript : MonoBehaviour
         newMat.color = reflectColor.MainColor;
         newMat.SetColor("_ReflectColor", reflectColor.ReflectionColor);
 
+        Destroy(mats[_matIndex]);
         mats[_matIndex] = newMat;
 
         MeshToBePainted.materials = mats;

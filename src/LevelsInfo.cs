@@ -37,9 +37,9 @@ public class LevelsInfo : MonoBehaviour
 	{
 		LevelsCount = levelsCount;
 		HasLevels = hasLevels;
-		if (!onlyOneLvlsScene && LevelsCount > Application.levelCount + 1) // if to many levels
+		if (!onlyOneLvlsScene && LevelsCount > Application.levelCount - 1) // if to many levels
 		{
-			Debug.LogError("ERROR: 'LevelsCount > Application.levelCount + 1'");
+			Debug.LogError("ERROR: 'LevelsCount > Application.levelCount - 1'");
 			LevelsCount = levelsCount = Application.levelCount - 1;	// set it to the correct value
 		}
 

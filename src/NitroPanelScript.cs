@@ -26,13 +26,12 @@ public class NitroPanelScript : MonoBehaviour
 
     private void OnEnable()
     {
-        if (PlayerProfiler.BoostIndex >= _nitroItems.Length)
-            return;
+        int index = Mathf.Min(PlayerProfiler.BoostIndex, _nitroItems.Length - 1);
 
-        for(int i=0; i<PlayerProfiler.BoostIndex; i++)
-            _nitroItems[i].SetOwned(true);
+        for(int i=0; i<index; i++)
+            _nitroItems[i].SetOwned(PlayerProfiler.GetItem((int)_currentType, i));
 
-        _nitroItems[PlayerProfiler.BoostIndex].OnClick();
+        _nitroItems[index].OnClick();
     }
 
     public void OnNitroItemClicked(NitroItemScript item)
@@ -88,7 +87,7 @@ public class NitroPanelScript : MonoBehaviour
                 AnalyticManager.Instance.ScoreSpent(_nitroCosts[_currentIndex]);
         }
 
-	    PlayerProfiler.BoostIndex = _currentIndex + 1;
+	    PlayerProfiler.BoostIndex = Mathf.Max(PlayerProfiler.BoostIndex, _currentIndex + 1);
 
 		CheckAvailable();
 	}

@@ -70,6 +70,13 @@ public class OpenCaseScript : MonoBehaviour
 
     private void OnDisable()
     {
+        if (_isRolling)
+        {
+            PlayerProfiler.KeysCount++;
+            PlayerProfiler.CaseCount++;
+            if (SoundManager.Instance)
+                SoundManager.Instance.MusicSource.UnPause();
+        }
         _isRolling = false;
         _startButton.interactable = true;
     }

@@ -53,8 +53,10 @@ public class PromoManagerScript : MonoBehaviour
 	{
 		WWW www = new WWW(imageUrl);
 		yield return www;
+		if (www.error != null)
+			yield break;
 
-		Texture2D loadedTexture = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGBA32, false);
+		Texture2D loadedTexture = new Texture2D(2, 2, TextureFormat.RGBA32, false);
 		www.LoadImageIntoTexture(loadedTexture);
 		www.Dispose();
 		PromoImage.sprite = Sprite.Create(loadedTexture, new Rect(0, 0, loadedTexture.width, loadedTexture.height), new Vector2(0.5f, 0.5f));

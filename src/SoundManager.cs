@@ -81,17 +81,20 @@ public class SoundManager : MonoBehaviour {
 
     public void PlaySound (SoundName sName)
     {
-        Play(sName);
+        if (Play != null)
+            Play(sName);
     }
 
     public void ResumePausedAudio()
     {
-        AudioResume();
+        if (AudioResume != null)
+            AudioResume();
     }
 
     public void PauseAllAudio()
     {
-        AudioPause();
+        if (AudioPause != null)
+            AudioPause();
     }
 
     /// <summary>
@@ -101,13 +104,15 @@ public class SoundManager : MonoBehaviour {
     public void SetSoundVolume (float volume)
     {
         SoundVolume = volume;
-        SoundVolumeChange(volume);
+        if (SoundVolumeChange != null)
+            SoundVolumeChange(volume);
     }
 
     public void SetMusicVolume(float volume)
     {
         MusicVolume = volume;
-        MusicVolumeChange(volume);
+        if (MusicVolumeChange != null)
+            MusicVolumeChange(volume);
     }
 
     /// <summary>

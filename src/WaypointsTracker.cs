@@ -75,12 +75,11 @@ public class WaypointsTracker : MonoBehaviour
 	protected virtual void CalculateProgress()
 	{
 		float maxDst = Vector3.Distance(Trns.position, TargetTrns.position);
-		// Before any waypoint is reached, the whole-unit distance becomes a decimal below 1: 37.8
-		// units gives 0.37.
+		// Before any waypoint is reached, the distance becomes a value below 1 that grows as the
+		// racer nears: 37.8 units gives 0.026, 4 units 0.2.
 		if (_lastWpIndex == -1)
 		{
-			int dst = (int)maxDst;
-			_totalProgress = (float)System.Convert.ToDouble("0." + dst, System.Globalization.CultureInfo.InvariantCulture);
+			_totalProgress = 1f / (1f + maxDst);
 			return;
 		}
 

@@ -97,6 +97,15 @@ public class MainMenuTests : GameTest, IDisposable
 		Run("wait 0.1");
 		Assert.False(Active("PromoList/PromoPanel"));
 	}
+
+	[Fact]
+	public void ListWhoseBannerIsMissingShowsNothing()
+	{
+		_promo.BannerMissing = true;
+		Run("scene MainMenu");
+		Run("wait 0.1");
+		Assert.False(Active("PromoList/PromoPanel"));
+	}
 }
 
 public class RussianMainMenuTests : GameTest

@@ -167,18 +167,19 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void NitroBuysBoostLevelsInTurn()
+	public void NitroBuysBoostLevelsAndKeepsTheHighestBought()
 	{
-		OwnCar(4000);
+		OwnCar(6000);
 		Run("click Canvas/MainPanel/Tuning", "click " + Tuning + "Main/Nitro");
 		Assert.Equal("1000", TextAt(Tuning + "Nitro/Cost"));
-		Run("click " + Tuning + "Nitro/Buy", "click " + Tuning + "Nitro/Nitro2");
+		Run("click " + Tuning + "Nitro/Nitro3", "click " + Tuning + "Nitro/Buy", "click " + Tuning + "Nitro/Nitro1", "click " + Tuning + "Nitro/Buy");
+		Assert.Equal(3, PlayerProfiler.BoostIndex);
+		Run("click " + Tuning + "Nitro/Nitro2");
 		Assert.Equal("3000", TextAt(Tuning + "Nitro/Cost"));
-		Run("click " + Tuning + "Nitro/Buy", "click " + Tuning + "Nitro/Nitro3", "click " + Tuning + "Nitro/Buy");
-		Assert.Equal(2, PlayerProfiler.BoostIndex);
+		Run("click " + Tuning + "Nitro/Buy");
 		Assert.Equal(0, PlayerProfiler.Score);
 		Assert.Equal("NOT ENOUGH POINTS", TextAt("Canvas/VideoAdPanel/Title"));
-		Assert.NotEqual(Color.white, Find(Tuning + "Nitro/Nitro2").GetComponent<Image>().color);
+		Assert.NotEqual(Color.white, Find(Tuning + "Nitro/Nitro1").GetComponent<Image>().color);
 	}
 
 	[Fact]
@@ -222,6 +223,10 @@ public class MenuTests : GameTest
 		Run("click Canvas/VideoAdPanel/Close", "click Canvas/CasesPanel/AddKey");
 		Assert.Equal("ADDITIONAL KEYS", TextAt("Canvas/VideoAdPanel/Title"));
 		Run("click Canvas/VideoAdPanel/Close");
+		PlayerProfiler.KeysCount = 1;
+		Run("click Canvas/CasesPanel/Open", "click Canvas/OpenCasePanel/Start", "wait 1", "key Escape");
+		Assert.Equal(2, PlayerProfiler.KeysCount + PlayerProfiler.CaseCount);
+		Assert.True(SoundManager.Instance.MusicSource.isPlaying);
 
 		RectTransform roller = (RectTransform)Find("Canvas/OpenCasePanel/Mask/Roller0").transform;
 		var kinds = new HashSet<string>();
@@ -303,10 +308,11 @@ public class MenuTests : GameTest
 	[Fact]
 	public void AchievementsShowABannerAndKeepReachedStates()
 	{
-		Run("click Canvas/MainPanel/Achievements", "call AchievementsManager AchievementsManager.ShowAchievementBanner 1");
+		Run("call AchievementsManager AchievementsManager.ShowAchievementBanner 2", "click Canvas/MainPanel/Achievements",
+			"call AchievementsManager AchievementsManager.ShowAchievementBanner 1");
 		Assert.Equal("First win", TextAt("AchievementsManager/AchieveBanner/Title"));
 		Image[] images = Find("AchievementsManager/AchievePanel/Items").GetComponentsInChildren<Image>();
-		Assert.Equal(new[] { 0.5f, 1f, 0.5f, 0.5f, 0.5f }, images.Select(i => i.color.a));
+		Assert.Equal(new[] { 0.5f, 1f, 1f, 0.5f, 0.5f }, images.Select(i => i.color.a));
 		Run("click AchievementsManager/AchieveBanner/Hide", "click AchievementsManager/AchievePanel/Back", "scene Menu", "click Canvas/MainPanel/Achievements");
 		Assert.False(Active("AchievementsManager/AchieveBanner"));
 		images = Find("AchievementsManager/AchievePanel/Items").GetComponentsInChildren<Image>();
@@ -339,6 +345,13 @@ public class MenuTests : GameTest
 		Run("wait 1", "click Canvas/MainPanel/MoreGames");
 		Assert.Equal(2, Log.Count(l => l.StartsWith("[sound] SimpleClick")));
 		Assert.True(Logged("[url] https://store.example/apps/developer?id=SampleStudio"));
+
+		SoundManager unheard = Build.Go("Unheard").AddComponent<SoundManager>();
+		unheard.PlaySound(SoundManager.SoundName.Prize);
+		unheard.PauseAllAudio();
+		unheard.ResumePausedAudio();
+		unheard.SetSoundVolume(1f);
+		unheard.SetMusicVolume(1f);
 	}
 }
 

@@ -79,6 +79,7 @@ public class RaceTests : GameTest
 		Assert.Equal(4, bots.Length);
 		for (int i = 0; i < bots.Length; i++)
 			Assert.True(Vector3.Distance(Find("Track/Start" + (i + 1)).transform.position, bots[i].transform.position) < 0.5f);
+		Assert.Equal(new[] { 2, 3, 4, 5 }, bots.Select(b => b.RacePosition));
 		Run("wait 4");
 		Assert.Equal("110 km/h", TextAt(Hud + "Speed"));
 	}

@@ -147,3 +147,15 @@ public class OfflineServicesTests : GameTest
 		Assert.Equal("Track1", Engine.ActiveScene);
 	}
 }
+
+public class FailedBannerServicesTests : GameTest
+{
+	[Fact]
+	public void AFailedBannerDownloadIsNotShownAndPlayGoesStraightToTheRace()
+	{
+		ServicesTests.OpenTrackSelection();
+		Run("click Canvas/LevelsPanel/Play");
+		Assert.False(Active("PromoManager/PromoPanel"));
+		Assert.Equal("Track1", Engine.ActiveScene);
+	}
+}

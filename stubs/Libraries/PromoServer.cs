@@ -1,5 +1,5 @@
 // Stand-in for the promo web servers: a loopback HTTP server set as this process's HTTP proxy, so it answers whatever host
-// a URL names: a blank placeholder PNG banner for any .png path, and the promo list ("imageUrl,storeUrl") for any other.
+// a URL names: a blank placeholder PNG banner for any .png path (404 while BannerMissing), and the promo list ("imageUrl,storeUrl") for any other.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -15,6 +15,7 @@ public class PromoServer : IDisposable
 	private static readonly byte[] Banner = Png(600, 300);
 
 	public string StoreUrl = "https://store.example/app";
+	public bool BannerMissing;
 	private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
 
 	private PromoServer()
@@ -62,7 +63,7 @@ public class PromoServer : IDisposable
 			while (!string.IsNullOrEmpty(reader.ReadLine())) { }
 			bool png = new Uri(new Uri("http://localhost"), target).AbsolutePath.EndsWith(".png");
 			byte[] body = png ? Banner : Encoding.UTF8.GetBytes(ImageUrl + "," + StoreUrl);
-			string head = "HTTP/1.1 200 OK\r\nContent-Type: " + (png ? "image/png" : "text/plain") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+			string head = "HTTP/1.1 " + (png && BannerMissing ? "404 Not Found" : "200 OK") + "\r\nContent-Type: " + (png ? "image/png" : "text/plain") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
 			stream.Write(Encoding.ASCII.GetBytes(head));
 			stream.Write(body);
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's WWW: a real HTTP GET (the proxy setting http_proxy applies); a coroutine that yields it
-// waits until it is done, the frames standing still meanwhile. The texture (none after an error) takes its size from the PNG header it got.
+// waits until it is done, the frames standing still meanwhile. A texture loaded from it takes its size from the PNG header it got.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -30,18 +30,6 @@ namespace UnityEngine
 				if (!isDone)
 					return null;
 				return _request.IsFaulted ? _request.Exception.GetBaseException().Message : _request.IsCanceled ? "timed out" : null;
-			}
-		}
-
-		public Texture2D texture
-		{
-			get
-			{
-				if (error != null)
-					return null;
-				var tex = new Texture2D(2, 2);
-				LoadImageIntoTexture(tex);
-				return tex;
 			}
 		}
 
