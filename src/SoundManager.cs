@@ -30,11 +30,11 @@ public class SoundManager : MonoBehaviour {
         Painting
     }
 
-    public event VolumeMethodContainer SoundVolumeChange;
-    public event VolumeMethodContainer MusicVolumeChange;
-    public event MethodContainer AudioPause;
-    public event MethodContainer AudioResume;
-    public event PlayContainer Play;
+    public event VolumeMethodContainer SoundVolumeChange = delegate { };
+    public event VolumeMethodContainer MusicVolumeChange = delegate { };
+    public event MethodContainer AudioPause = delegate { };
+    public event MethodContainer AudioResume = delegate { };
+    public event PlayContainer Play = delegate { };
 
     /// <summary>
     /// Read from PlayerPrefs on every access, defaulting to 1 before anything is saved. The private
@@ -81,20 +81,17 @@ public class SoundManager : MonoBehaviour {
 
     public void PlaySound (SoundName sName)
     {
-        if (Play != null)
-            Play(sName);
+        Play(sName);
     }
 
     public void ResumePausedAudio()
     {
-        if (AudioResume != null)
-            AudioResume();
+        AudioResume();
     }
 
     public void PauseAllAudio()
     {
-        if (AudioPause != null)
-            AudioPause();
+        AudioPause();
     }
 
     /// <summary>
@@ -104,15 +101,13 @@ public class SoundManager : MonoBehaviour {
     public void SetSoundVolume (float volume)
     {
         SoundVolume = volume;
-        if (SoundVolumeChange != null)
-            SoundVolumeChange(volume);
+        SoundVolumeChange(volume);
     }
 
     public void SetMusicVolume(float volume)
     {
         MusicVolume = volume;
-        if (MusicVolumeChange != null)
-            MusicVolumeChange(volume);
+        MusicVolumeChange(volume);
     }
 
     /// <summary>
