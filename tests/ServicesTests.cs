@@ -18,6 +18,15 @@ public class ServicesTests : GameTest, IDisposable
 		Host.Run("click Canvas/StatsPanel/StartGame");
 	}
 
+	// With no banner loaded, Play on the track selection goes on to the race with no promo panel.
+	internal static void PlayGoesStraightToTheRace()
+	{
+		OpenTrackSelection();
+		Host.Run("click Canvas/LevelsPanel/Play");
+		Assert.False(Host.Find("PromoManager/PromoPanel").activeInHierarchy);
+		Assert.Equal("Track1", Engine.ActiveScene);
+	}
+
 	[Fact]
 	public void WatchingTheVideoAddsPointsAndRefreshesTheShop()
 	{
@@ -141,10 +150,7 @@ public class OfflineServicesTests : GameTest
 	[Fact]
 	public void WithoutTheBannerPlayGoesStraightToTheRace()
 	{
-		ServicesTests.OpenTrackSelection();
-		Run("click Canvas/LevelsPanel/Play");
-		Assert.False(Active("PromoManager/PromoPanel"));
-		Assert.Equal("Track1", Engine.ActiveScene);
+		ServicesTests.PlayGoesStraightToTheRace();
 	}
 }
 
@@ -153,9 +159,6 @@ public class FailedBannerServicesTests : GameTest
 	[Fact]
 	public void AFailedBannerDownloadIsNotShownAndPlayGoesStraightToTheRace()
 	{
-		ServicesTests.OpenTrackSelection();
-		Run("click Canvas/LevelsPanel/Play");
-		Assert.False(Active("PromoManager/PromoPanel"));
-		Assert.Equal("Track1", Engine.ActiveScene);
+		ServicesTests.PlayGoesStraightToTheRace();
 	}
 }
