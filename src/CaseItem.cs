@@ -36,10 +36,10 @@ public class CaseItem : MonoBehaviour
         var pos = stripPos + _rectTrns.anchoredPosition.x;
         var width = _rectTrns.rect.width;
 
-        var trev = pos - (width/2);
-        var upp = pos + (width/2);
+        var left = pos - (width/2);
+        var right = pos + (width/2);
 
-        if (trev <= 0 && upp >= 0)
+        if (left <= 0 && right >= 0)
         {
             _openCasePanel.TakeItemBonus(_id);
         }

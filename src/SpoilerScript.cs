@@ -39,17 +39,17 @@ public class SpoilerScript : MonoBehaviour
             _spoilersHub = Instantiate(_spoilersHatch);
         }
 
-        Transform _hubTransform = _spoilersHub.transform;
-        _hubTransform.SetParent(_parentObject, false);
-        _hubTransform.localPosition = _localPosition;
-        _hubTransform.localEulerAngles = _eulerRotation;
+        Transform hubTransform = _spoilersHub.transform;
+        hubTransform.SetParent(_parentObject, false);
+        hubTransform.localPosition = _localPosition;
+        hubTransform.localEulerAngles = _eulerRotation;
 
-        int spoilersCount = _hubTransform.childCount;
+        int spoilersCount = hubTransform.childCount;
         _spoilers = new GameObject[spoilersCount];
         _spoilerMeshes = new MeshRenderer[spoilersCount];
         for (int i = 0; i < spoilersCount; i++)
         {
-            _spoilers[i] = _hubTransform.GetChild(i).gameObject;
+            _spoilers[i] = hubTransform.GetChild(i).gameObject;
             _spoilerMeshes[i] = _spoilers[i].GetComponent<MeshRenderer>();
         }
     }
