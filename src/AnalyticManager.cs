@@ -47,7 +47,7 @@ public class AnalyticManager : MonoBehaviour
         if (pause)
         {
             long timeSpan = DateTime.Now.Ticks - _lastEnter.Ticks;
-            ReportSessionTime(timeSpan / 10000000);
+            ReportSessionTime(timeSpan / TimeSpan.TicksPerSecond);
         }
         else
         {

@@ -76,7 +76,7 @@ public class EndPanel : MonoBehaviour,IShowPromo
         PlayerProfiler.Exp += _scoreToAdd;
         _positionText.text = positionText;
         _endLabel.text = LocalizationManager.GetText(LocalizationManager.TextItems.Finish);
-        SwitchState(0);
+        SwitchState((int)States.Start);
     }
 
     private void Update()

@@ -80,7 +80,7 @@ public class NitroPanelScript : MonoBehaviour
 			PlayerProfiler.Score -= _nitroCosts[_currentIndex];
 			PlayerProfiler.SetItem((int)_currentType, _currentIndex);
 
-			if ((int)_currentType == 0)
+			if (_currentType == ItemType.Cars)
 				PlayerProfiler.IsCarEquiped = true;
 
             if (AnalyticManager.Instance)

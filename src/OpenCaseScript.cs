@@ -51,11 +51,11 @@ public class OpenCaseScript : MonoBehaviour
                 if (id == 5 && PlayerProfiler.GetItem(0, id))
                 {
                     var spoilerId = PlayerProfiler.GetRandomAvailableSpoiler(PlayerProfiler.GetEquipedItem(0));
-                    id = spoilerId >= 0 ? 6 : Random.Range(0, 5);
+                    id = spoilerId >= 0 ? 6 : Random.Range(0, prizeStartIndex);
                 }
                 else if (id == 6 && PlayerProfiler.GetRandomAvailableSpoiler(PlayerProfiler.GetEquipedItem(0)) == -1)
                 {
-                    id = Random.Range(0, 5);
+                    id = Random.Range(0, prizeStartIndex);
                 }
             }
 			_caseItems[i].Init(id, ItemSprites[id], LocalizationManager.GetText(ItemNames[id]), ItemColors[id], this);

@@ -86,7 +86,7 @@ public class PaintingPanelScript : MonoBehaviour
 
             PlayerProfiler.Score -= PaintCost;
             PlayerProfiler.SetItem((int) _currentType, _currentIndex);
-            if ((int) _currentType == 0)
+            if (_currentType == ItemType.Cars)
                 PlayerProfiler.IsCarEquiped = true;
 
             if (AnalyticManager.Instance)

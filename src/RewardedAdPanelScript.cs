@@ -78,11 +78,11 @@ public class RewardedAdPanelScript : MonoBehaviour
         switch(_rewardType)
         {
             case RewardPanelTypes.NotEnough:
-                PlayerProfiler.Score += 500;
+                PlayerProfiler.Score += AdsManager.RewardPoints;
                 break;
 
             case RewardPanelTypes.AddPoints:
-                PlayerProfiler.Score += 500;
+                PlayerProfiler.Score += AdsManager.RewardPoints;
                 break;
 
             case RewardPanelTypes.FinishDoublePoints:
