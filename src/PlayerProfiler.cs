@@ -250,7 +250,7 @@ public static class PlayerProfiler {
                 }
             }
 
-            return (float)exp / (float)(BaseLevelExp * CurrentLevel);
+            return (float)exp / (BaseLevelExp * CurrentLevel);
         }
     }
 

@@ -22,12 +22,12 @@ public class SettingsPanel : MonoBehaviour
 	{
 		if (SoundManager.Instance)
 		{
-			_isMusic = SoundManager.Instance.MusicVolume == 0 ? false : true;
-			_isSound = SoundManager.Instance.SoundVolume == 0 ? false : true;
+			_isMusic = SoundManager.Instance.MusicVolume != 0;
+			_isSound = SoundManager.Instance.SoundVolume != 0;
 			SoundButton.image.sprite = SoundButtonSprites[_isSound ? 0 : 1];
 			MusicButton.image.sprite = MusicButtonSprites[_isMusic ? 0 : 1];
-			SoundSlider.value = (SoundManager.Instance.SoundVolume);
-			MusicSlider.value = (SoundManager.Instance.MusicVolume);
+			SoundSlider.value = SoundManager.Instance.SoundVolume;
+			MusicSlider.value = SoundManager.Instance.MusicVolume;
 			SoundSlider.onValueChanged.AddListener(OnSoundSlider);
 			MusicSlider.onValueChanged.AddListener(OnMusicSlider);
 			SoundButton.onClick.AddListener(OnSound);
@@ -92,14 +92,14 @@ public class SettingsPanel : MonoBehaviour
 			_isSound = false;
 			SoundManager.Instance.SetSoundVolume(0);
 			SoundButton.image.sprite = SoundButtonSprites[1];
-			SoundSlider.value = (0);
+			SoundSlider.value = 0;
 		}
 		else
 		{
 			_isSound = true;
 			SoundManager.Instance.SetSoundVolume(1);
 			SoundButton.image.sprite = SoundButtonSprites[0];
-			SoundSlider.value = (1);
+			SoundSlider.value = 1;
 		}
 	}
 }

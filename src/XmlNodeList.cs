@@ -10,8 +10,7 @@ public class XMLNodeList : System.Collections.ArrayList
 
     public XMLNode Pop()
     {
-        XMLNode item = null;
-        item = (XMLNode)this[this.Count-1];
+        XMLNode item = (XMLNode)this[Count-1];
         Remove(item);
         return item;
     }
