@@ -57,10 +57,6 @@ public static class LocalizationManager {
 		DoublePoints,
 		DoublePointsText,
 		InternetRequire,
-		/// <summary>
-		/// Score1, Score2 and Score3 map to three separate entries that hold the same text in each
-		/// language, so each one can be reworded without touching the others.
-		/// </summary>
 		WrongWay,
 		TuningTitle,
 		PaintingTitle,
@@ -71,12 +67,12 @@ public static class LocalizationManager {
 		SpoilersTitle,
 		Open,
 		Start,
+		/// <summary>
+		/// Score1, Score2 and Score3 map to three separate entries that hold the same text in each
+		/// language, so each one can be reworded without touching the others.
+		/// </summary>
 		Score1,
 		Score2,
-		/// <summary>
-		/// This text also serves as the default player name that PlayerProfiler.PlayerName returns
-		/// when no name has been saved.
-		/// </summary>
 		Score3,
 		Key,
 		Case,
@@ -87,6 +83,10 @@ public static class LocalizationManager {
 		AddKeyText,
 		TakeIt,
 		NewCase,		
+		/// <summary>
+		/// This text also serves as the default player name that PlayerProfiler.PlayerName returns
+		/// when no name has been saved.
+		/// </summary>
 		YourName,
 		EnterName,
 		Profile,
